@@ -13,7 +13,7 @@ public static class Host
 	// The time a command takes, as a player's finger does: the game runs on meanwhile.
 	public const float CommandTime = 1.5f;
 
-	const string Common = "UICamera Text hintCardLabel Slider LimeKeySprite RedKeySprite SwipetoBackLabel"
+	const string Common = "UICamera Text hintCardLabel LimeKeySprite RedKeySprite SwipetoBackLabel"
 		+ " 01Background 02Background 03Background 04Background 05Background"
 		+ " 01darkBackground 02darkBackground 03darkBackground 04darkBackground 05darkBackground"
 		+ " key01Background key02Background key03Background key04Background key05Background"
