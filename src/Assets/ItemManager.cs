@@ -1428,7 +1428,7 @@ public class ItemManager : MonoBehaviour {
 					keyDarkBackground04.SetActive (false);
 					keyBackground05.SetActive (true);
 					keyDarkBackground05.SetActive (false);
-					selectedButton = "KeyButton01";
+					selectedKeyButton = "KeyButton01";
 					selectedKey = GotKeys[0];
 					GUIText.text = "歯ブラシから作った黄緑の鍵だ。";
 					timer = 2.0f;
@@ -1454,7 +1454,7 @@ public class ItemManager : MonoBehaviour {
 					keyDarkBackground04.SetActive (false);
 					keyBackground05.SetActive (true);
 					keyDarkBackground05.SetActive (false);
-					selectedButton = "KeyButton02";
+					selectedKeyButton = "KeyButton02";
 					selectedKey = GotKeys[1];
 					GUIText.text = "ガレージで入手した赤の鍵だ。";
 					timer = 2.0f;
@@ -1480,7 +1480,7 @@ public class ItemManager : MonoBehaviour {
 					keyDarkBackground04.SetActive (false);
 					keyBackground05.SetActive (true);
 					keyDarkBackground05.SetActive (false);
-					selectedButton = "KeyButton03";
+					selectedKeyButton = "KeyButton03";
 					selectedKey = GotKeys[2];
 				}
 			} else if (UIButton.current.name == "KeyButton03" && GotKeys[2] == string.Empty) {
@@ -1503,7 +1503,7 @@ public class ItemManager : MonoBehaviour {
 					keyDarkBackground04.SetActive (true);
 					keyBackground05.SetActive (true);
 					keyDarkBackground05.SetActive (false);
-					selectedButton = "KeyButton04";
+					selectedKeyButton = "KeyButton04";
 					selectedKey = GotKeys[3];
 				}
 			} else if (UIButton.current.name == "KeyButton04" && GotKeys[3] == string.Empty) {
@@ -1526,7 +1526,7 @@ public class ItemManager : MonoBehaviour {
 					keyDarkBackground04.SetActive (false);
 					keyBackground05.SetActive (false);
 					keyDarkBackground05.SetActive (true);
-					selectedButton = "KeyButton05";
+					selectedKeyButton = "KeyButton05";
 					selectedKey = GotKeys[4];
 				}
 			} else if (UIButton.current.name == "KeyButton05" && GotKeys[4] == string.Empty) {
