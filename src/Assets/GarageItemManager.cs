@@ -467,6 +467,7 @@ public class GarageItemManager : MonoBehaviour {
             switch(theTouch.phase){
             case TouchPhase.Began:
                 touchBeganPos = theTouch.position;
+                isTap = false;
                 break;
             case TouchPhase.Moved:
                 touchDeltaY = touchBeganPos.y - theTouch.position.y;
@@ -1564,6 +1565,7 @@ public class GarageItemManager : MonoBehaviour {
                 else if (trigger == "9sTrue"){
                     is9sTrue = false;
                     audioSource.clip = _9ButtonsUnlockedAudio;
+                    audioSource.Play();
                     cookieLightRotateSwitch = true;
 
                     transform.position = InitialPosition;
@@ -1573,6 +1575,12 @@ public class GarageItemManager : MonoBehaviour {
                             * Quaternion.AngleAxis(proximateRotation.y,Yaxis)
                             * Quaternion.AngleAxis(proximateRotation.z,Zaxis);
                     currentPosition = "Initial";
+                }
+                else if (trigger == "TurnOnLight"){
+                    boolLampButton = true;
+                }
+                else if (trigger == "TurnOnRotate"){
+                    cookieLightRotateSwitch = true;
                 }
                 blindTimerFlag = false;
                 timerFlag = true;

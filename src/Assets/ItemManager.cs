@@ -438,6 +438,7 @@ public class ItemManager : MonoBehaviour {
 			case TouchPhase.Began:
 				// 指が画面に触れたとき
 				touchBeganPos = touch.position;
+				isTap = false;
 				break;
 			case TouchPhase.Moved:
 				// 指が動いたとき
