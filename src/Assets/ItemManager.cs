@@ -1468,7 +1468,7 @@ public class ItemManager : MonoBehaviour {
 			} else if (UIButton.current.name == "KeyButton03" && GotKeys[2] != string.Empty) {
 
 				// 初めてキー3を選択した場合
-				if (selectedKeyButton != "KeyButton01") {
+				if (selectedKeyButton != "KeyButton03") {
 					UIAudioSource.clip = selectAudio;
 					UIAudioSource.Play ();
 					keyBackground01.SetActive (true);
