@@ -2043,12 +2043,12 @@ public class GarageItemManager : MonoBehaviour {
     public void ChooseHint(){
 
         Hint = "";
-        int put = 0;
+        int i = 0;
         while (Hint == ""){
-            if (Hints[put] != ""){
-                Hint = Hints[put];
+            if (Hints[i] != ""){
+                Hint = Hints[i];
             }
-            put++;
+            i++;
         }
 
         hintLabel.text = Hint;
