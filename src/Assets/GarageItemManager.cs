@@ -120,7 +120,7 @@ public class GarageItemManager : MonoBehaviour {
     bool blindTimerFlag = false;
 
     public float transitionTimer = 1;
-    bool transisionFlag = false;
+    bool transitionTimerFlag = false;
     
     public bool isHowToPlay = false;
     public bool isHint = false;
@@ -867,7 +867,7 @@ public class GarageItemManager : MonoBehaviour {
                         && GotKeys[1] == "RedKey"){
                         audioSource.clip = doorOpenAudio;
                         audioSource.Play();
-                        transisionFlag = true;
+                        transitionTimerFlag = true;
 
                         blind.flag = true;
                         GUIText.text = "はじめの部屋へ戻った。";
@@ -1394,7 +1394,7 @@ public class GarageItemManager : MonoBehaviour {
             cookieLight.transform.Rotate(0.0f,0.0f,10.0f * Time.deltaTime);
         }
 
-        if (transisionFlag == true){
+        if (transitionTimerFlag == true){
             transitionTimer -= Time.deltaTime;
             if (transitionTimer <= 0.0f){
                 Application.LoadLevel("ROOM");
