@@ -202,7 +202,6 @@ public class GarageItemManager : MonoBehaviour {
 
     int TextCount = 0;
     int TextValue = 0;
-    int TextCache;
     string TextString;
 
     Material matOn;
@@ -888,8 +887,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 1){
                             TextCount++;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 1;
+                            TextValue = TextValue * 10 + 1;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -897,8 +895,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 2){
                             TextCount++;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 1;
+                            TextValue = TextValue * 10 + 1;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -906,8 +903,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 3){
                             TextCount = 0;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 1;
+                            TextValue = TextValue * 10 + 1;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -929,8 +925,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 1){
                             TextCount++;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 2;
+                            TextValue = TextValue * 10 + 2;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -938,8 +933,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 2){
                             TextCount++;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 2;
+                            TextValue = TextValue * 10 + 2;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -947,8 +941,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 3){
                             TextCount = 0;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 2;
+                            TextValue = TextValue * 10 + 2;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -969,8 +962,7 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 3;
+                            TextValue = TextValue * 10 + 3;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -978,8 +970,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 2){
                             TextCount++;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 3;
+                            TextValue = TextValue * 10 + 3;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -987,8 +978,7 @@ public class GarageItemManager : MonoBehaviour {
                         else if (TextCount == 3){
                             TextCount = 0;
 
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 3;
+                            TextValue = TextValue * 10 + 3;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1009,24 +999,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 4;
+                            TextValue = TextValue * 10 + 4;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 4;
+                            TextValue = TextValue * 10 + 4;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 4;
+                            TextValue = TextValue * 10 + 4;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1047,24 +1034,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 5;
+                            TextValue = TextValue * 10 + 5;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 5;
+                            TextValue = TextValue * 10 + 5;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 5;
+                            TextValue = TextValue * 10 + 5;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1085,24 +1069,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 6;
+                            TextValue = TextValue * 10 + 6;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 6;
+                            TextValue = TextValue * 10 + 6;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 6;
+                            TextValue = TextValue * 10 + 6;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1123,24 +1104,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 7;
+                            TextValue = TextValue * 10 + 7;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 7;
+                            TextValue = TextValue * 10 + 7;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 7;
+                            TextValue = TextValue * 10 + 7;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1161,24 +1139,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 8;
+                            TextValue = TextValue * 10 + 8;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 8;
+                            TextValue = TextValue * 10 + 8;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 8;
+                            TextValue = TextValue * 10 + 8;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
@@ -1199,24 +1174,21 @@ public class GarageItemManager : MonoBehaviour {
                         }
                         else if (TextCount == 1){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 9;
+                            TextValue = TextValue * 10 + 9;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 2){
                             TextCount++;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 9;
+                            TextValue = TextValue * 10 + 9;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
                         }
                         else if (TextCount == 3){
                             TextCount = 0;
-                            TextCache = TextValue * 10;
-                            TextValue = TextCache + 9;
+                            TextValue = TextValue * 10 + 9;
                             TextString = "" + TextValue;
                             Text.GetComponent<TextMesh>().text = TextString;
                             Debug.Log(TextCount);
